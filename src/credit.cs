@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class credit : MonoBehaviour
+{
+	public credit()
+	{
+	}
+	public void Quit()
+    {
+		// Ignored when running inside the Unity editor.
+		Application.Quit();
+    }
+
+}
