@@ -17,9 +17,9 @@ public class PauseMenu : MonoBehaviour {
 	void Awake()
 	{
 		muted = false;
-		// 0 is stored for muted and 1 for unmuted. A missing key reads 0, so a first run starts
-		// muted.
-		if (PlayerPrefs.GetInt ("mute") == 0) {
+		// 0 is stored for muted and 1 for unmuted. A missing key reads 1, so a first run starts
+		// unmuted.
+		if (PlayerPrefs.GetInt ("mute", 1) == 0) {
 			muted = true;
 		} else if (PlayerPrefs.GetInt ("mute") == 1) {
 			muted = false;
