@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		public static List<GameObject> objects = new List<GameObject>();
 		public static bool quit;
-		public static double clock;
+		static double clock;
 		static List<(string name, Action build)> scenes;
 		public static Scene scene;
 		static int pending = -1;
@@ -61,6 +61,8 @@ namespace UnityEngine
 			contacts.Clear();
 			scene = new Scene { name = scenes[pending].name, buildIndex = pending };
 			pending = -1;
+			if (loading != null)
+				loading.isDone = true;
 			scenes[scene.buildIndex].build();
 			objects.ToList().ForEach(Wake);
 			foreach (var b in Live())

@@ -5,6 +5,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class GameTests
 {
 	StringWriter output = new StringWriter();
