@@ -14,8 +14,8 @@ public class CompliteLevel : MonoBehaviour
 	}
 	public void Continue()
     {
-        // Saved before loading, and overwrites any higher stored value.
-        PlayerPrefs.SetInt("levelReched",RechedToUnlock);
+        // Saved before loading, and never lowers a higher stored value.
+        PlayerPrefs.SetInt("levelReched",Mathf.Max(RechedToUnlock, PlayerPrefs.GetInt("levelReched",1)));
 		SceneManager.LoadScene(nextLevel);
 		
 	}

@@ -71,9 +71,9 @@ public class GameManager : MonoBehaviour
 //Delay the Game over for a second 
 public void EndGame()
 	{
-		// Timer calls this every frame once time is out. The flag keeps the ad and the Invoke to
-		// one run.
-		if (GameHasEnded == false) {
+		// Timer calls this every frame once time is out. The flags keep the ad and the Invoke to
+		// one run, and a won level from ending.
+		if (GameHasEnded == false && GameHasWon == false) {
 
 			GameHasEnded = true;
 			ControllerMobile.left = false;

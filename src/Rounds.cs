@@ -22,7 +22,7 @@ public class Rounds : MonoBehaviour {
 		while (rounds < scoreUI.player.position.z) 
 		{
 			rounds += 1;
-			roundText.text = scoreUI.player.position.z.ToString ("0")+" Km";
+			roundText.text = rounds.ToString ()+" Km";
 			yield return new WaitForSeconds(0.05f);
 			}
 		}

@@ -8,9 +8,8 @@ public class lookat : MonoBehaviour {
 	void FixedUpdate()
 	{
 		Vector3 desredPosition = traget.position + offset;
-		// The lerp factor is 0.125 * deltaTime, for example 0.0025 at a 0.02 s step, so the camera
-		// closes only a small part of the gap each step.
-		Vector3 smoothedPosition = Vector3.Lerp (transform.position, desredPosition, smoothSpeed * Time.deltaTime);
+		// The camera closes smoothSpeed of the gap each fixed step.
+		Vector3 smoothedPosition = Vector3.Lerp (transform.position, desredPosition, smoothSpeed);
 		transform.position = smoothedPosition;
 		transform.LookAt(traget);
 	}

@@ -505,6 +505,11 @@ namespace UnityEngine
 		{
 			return Math.Max(0, Math.Min(1, value));
 		}
+
+		public static int Max(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
 	}
 
 	public static class Random

@@ -86,7 +86,7 @@ public class GameTests
 		float speed = Speed.z;
 		var report = Play("wait 0.5");
 		Assert.True(Speed.z > speed);
-		Assert.True(UnityEngine.Object.FindObjectOfType<lookat>().transform.position.z > -8);
+		Assert.True(UnityEngine.Object.FindObjectOfType<lookat>().transform.position.z > Car.position.z - 12);
 		Assert.Contains("Score: " + Car.position.z.ToString("0") + " Km", report);
 		Assert.Contains("Timer: Time for Level :9.02", report);
 		Assert.Contains("Timer fill 0.90", report);
@@ -178,11 +178,14 @@ public class GameTests
 	[Fact]
 	public void ReachingTheDistanceCompletesTheLevelAndContinueUnlocksTheNext()
 	{
+		PlayerPrefs.SetInt("levelReched", 3);
 		var done = Play("click Play", "wait 7.5");
 		Assert.Contains("CompleteUI on", done);
 		Assert.Matches("CompleteUI: [1-9][0-9]* Km", done);
 		Assert.Contains("Ad: rewarded video shown", done);
+		Assert.DoesNotContain("GameOverUI on", Play("wait 4"));
 		Assert.Contains("scene Level2", Play("click Continue", "wait 0.02"));
+		Assert.Equal(3, PlayerPrefs.GetInt("levelReched"));
 		var menu = Play("click Pause", "wait 0.02", "click MainMenu", "wait 0.4");
 		Assert.Contains("[Level2]\n", menu);
 	}
