@@ -178,16 +178,17 @@ public class GameTests
 	[Fact]
 	public void ReachingTheDistanceCompletesTheLevelAndContinueUnlocksTheNext()
 	{
-		PlayerPrefs.SetInt("levelReched", 3);
 		var done = Play("click Play", "wait 7.5");
 		Assert.Contains("CompleteUI on", done);
 		Assert.Matches("CompleteUI: [1-9][0-9]* Km", done);
 		Assert.Contains("Ad: rewarded video shown", done);
 		Assert.DoesNotContain("GameOverUI on", Play("wait 4"));
 		Assert.Contains("scene Level2", Play("click Continue", "wait 0.02"));
-		Assert.Equal(3, PlayerPrefs.GetInt("levelReched"));
 		var menu = Play("click Pause", "wait 0.02", "click MainMenu", "wait 0.4");
 		Assert.Contains("[Level2]\n", menu);
+		PlayerPrefs.SetInt("levelReched", 3);
+		Play("click Play", "wait 7.5", "click Continue");
+		Assert.Equal(3, PlayerPrefs.GetInt("levelReched"));
 	}
 
 	[Fact]
