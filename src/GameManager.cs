@@ -19,9 +19,6 @@ public class GameManager : MonoBehaviour
 	void Start()
 	{
 
-		int bannerCount = PlayerPrefs.GetInt ("numberB", 0);
-		int numberIn = PlayerPrefs.GetInt ("numberIn", 0);
-
 		// A banner is requested only when both counters are 0 before this start is counted. Select
 		// in LevelSelector zeroes both.
 		if (PlayerPrefs.GetInt ("numberB") == 0 && PlayerPrefs.GetInt ("numberIn") == 0) {
