@@ -6,9 +6,6 @@ using UnityEngine;
 public class Collisionbarell : MonoBehaviour
 {
     public explosive explo;
-    public Collisionbarell()
-	{
-	}
 
     private void Start()
     {

@@ -16,9 +16,6 @@ public class ControllerMobile : MonoBehaviour
 	{
 		
 	}
-	public ControllerMobile()
-	{
-	}
 
 	/// <summary>
 	/// Each button sets its flag on pointer down and clears it on up; a lost up event leaves it

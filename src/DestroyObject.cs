@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class DestroyObject : MonoBehaviour
 {
-	public DestroyObject()
-	{
-	}
 
     public GameObject destroyObstacle;
 

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class credit : MonoBehaviour
 {
-	public credit()
-	{
-	}
 	public void Quit()
     {
 		// Ignored when running inside the Unity editor.
