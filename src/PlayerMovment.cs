@@ -13,7 +13,7 @@ public class PlayerMovment : MonoBehaviour
 	public AudioSource aud2acce;
 	public AudioSource audOver;
 	public Transform pauseUI;
-	private bool iSground;
+	private bool isGrounded;
 
 		 // Use this for initialization
 		void Start () 
@@ -57,7 +57,7 @@ public class PlayerMovment : MonoBehaviour
 
 		// && binds tighter than ||, so key and touch jumps both need ground contact. The held
 		// touch flag can push on every grounded step.
-		if (Input.GetKeyDown ("j") && iSground== true || ControllerMobile.jump == true && iSground==true) {
+		if (Input.GetKeyDown ("j") && isGrounded== true || ControllerMobile.jump == true && isGrounded==true) {
 			rb.AddForce (0, 1000f, 0);
 
 		}
@@ -100,7 +100,7 @@ public class PlayerMovment : MonoBehaviour
 	private void OnCollisionStay(Collision coll)
 	{
 		if(coll.collider.tag == "ground"){
-			iSground = true;
+			isGrounded = true;
 
 				}
 
@@ -112,7 +112,7 @@ public class PlayerMovment : MonoBehaviour
 	{
 		if (coll.collider.tag == "ground") {
 			// Leaving one ground collider clears the flag until the next OnCollisionStay.
-			iSground = false;
+			isGrounded = false;
 		}
 
 	}

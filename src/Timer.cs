@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Timer : MonoBehaviour
 {
-	Image fillImag;
+	Image fillImage;
 	public float timeAmt = 10.0f;
 	float time;
 	public Text timeText;
@@ -15,7 +15,7 @@ public class Timer : MonoBehaviour
 
 	void Start()
 	{
-		fillImag = GetComponent<Image> ();
+		fillImage = GetComponent<Image> ();
 		time = timeAmt;
 	}
 
@@ -23,7 +23,7 @@ public class Timer : MonoBehaviour
 		if (time >= 0) {
 			time -= Time.deltaTime;
 			// This is the fraction left, for example 4 s of 10 gives 0.4.
-			fillImag.fillAmount = time / timeAmt;
+			fillImage.fillAmount = time / timeAmt;
 			timeText.text = "Time for Level :"+time.ToString ("F");
 		}
 		// Once time is out this runs every frame and relies on the flag in EndGame.

@@ -7,9 +7,9 @@ public class lookat : MonoBehaviour {
 
 	void FixedUpdate()
 	{
-		Vector3 desredPosition = traget.position + offset;
+		Vector3 desiredPosition = traget.position + offset;
 		// The camera closes smoothSpeed of the gap each fixed step.
-		Vector3 smoothedPosition = Vector3.Lerp (transform.position, desredPosition, smoothSpeed);
+		Vector3 smoothedPosition = Vector3.Lerp (transform.position, desiredPosition, smoothSpeed);
 		transform.position = smoothedPosition;
 		transform.LookAt(traget);
 	}
